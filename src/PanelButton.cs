@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+using PrineVan.UI;
+using PrineVan.Common;
+
+/// <summary>
+/// Button that carries a before and after status for the listener handling UsedPanelButton.
+/// </summary>
+public class PanelButton : BaseButton {
+    public LogicStatus PrevStatus;
+    public LogicStatus NextStatus;
+
+    protected override void clickButton() {
+        SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)EventTypes.UsedPanelButton, gameObject);
+    }
+}

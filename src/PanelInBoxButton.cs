@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+using PrineVan.UI;
+using PrineVan.Common;
+
+/// <summary>
+/// Button that reports its panelPosition through UsedPanelInBoxButton.
+/// </summary>
+public class PanelInBoxButton : BaseButton {
+    [SerializeField]
+    public PanelPosition panelPosition;
+
+    protected override void clickButton() {
+        SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)EventTypes.UsedPanelInBoxButton, gameObject);
+    }
+}
