@@ -30,7 +30,7 @@ public class GameManager : MonoBehaviour {
 
 	// Use this for initialization
 	private void Start() {
-		EventManager.Instance.AddListener((int)GameEventType.GameStart, showGame);
+		EventManager.Instance.AddListener((int)GameEventType.Start, showGame);
 		EventManager.Instance.AddListener((int)GameEventType.ItemSelected, selectItem);
 		EventManager.Instance.AddListener((int)GameEventType.Arrow, clickArrow);
 		EventManager.Instance.AddListener((int)GameEventType.Zoom, clickZoom);
@@ -165,7 +165,7 @@ public class GameManager : MonoBehaviour {
 		itemButtons[itemArea.ItemIndex].SetItem(itemArea.Item);
 
 		// Tells listeners to take the picked item out of the scene.
-		EventManager.Instance.SendEvent((int)GameEventType.ItemRemove, go);
+		EventManager.Instance.SendEvent((int)GameEventType.GetItemArea, go);
 	}
 
 	private ItemTypes getSelectedItem() {
@@ -210,12 +210,12 @@ public class GameManager : MonoBehaviour {
 		}
 
 		// Every ItemUsedArea hears this, and the one whose item matches plays its sound.
-		EventManager.Instance.SendEvent((int)GameEventType.ItemUsed, go);
+		EventManager.Instance.SendEvent((int)GameEventType.UsedItemArea, go);
 	}
 
 	private void showItemDialog(GameObject go) {
 		itemDialog.gameObject.SetActive(true);
-		EventManager.Instance.SendEvent((int)GameEventType.ItemPushed, gameObject);
+		EventManager.Instance.SendEvent((int)GameEventType.ArrowOff, gameObject);
 	}
 
 	/// <summary>
@@ -229,7 +229,7 @@ public class GameManager : MonoBehaviour {
 			}
 		}
 		itemDialog.gameObject.SetActive(false);
-		EventManager.Instance.SendEvent((int)GameEventType.ItemDialogClose, gameObject);
+		EventManager.Instance.SendEvent((int)GameEventType.ArrowOn, gameObject);
 	}
 
 	private void showHintDialog(GameObject go) {
@@ -248,7 +248,7 @@ public class GameManager : MonoBehaviour {
 			return;
 		}
 
-		EventManager.Instance.SendEvent((int)GameEventType.ItemUsed, go);
+		EventManager.Instance.SendEvent((int)GameEventType.UsedItemArea, go);
 	}
 
 	/// <summary>

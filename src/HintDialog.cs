@@ -18,8 +18,8 @@ public class HintDialog : MonoBehaviour {
     void Start () {
         // Listeners are added in Start and never removed, so this object is expected to live for
         // the whole scene.
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.HintReady, showHint);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.HintError, showError);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.AddReward, showHint);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.FailReward, showError);
     }
 
     /// <summary>
@@ -158,7 +158,7 @@ public class HintDialog : MonoBehaviour {
         }
         // Each "find where to use" hint is gated on UsedItem, so an item that was only collected
         // still counts as unfinished.
-        bool flag17 = SingletonMonoBehaviour<DataManager>.Instance.UsedItem(ItemTypes.START);
+        bool flag17 = SingletonMonoBehaviour<DataManager>.Instance.UsedItem(ItemTypes.DriverPlus);
         if(!flag17) {
             hintText.text = isJapanese ? "ドライバーを使う場所を探してみよう" : "Find the place you use the driver.";
             return;

@@ -61,7 +61,7 @@ public class ItemButton : BaseButton {
 	{
 		// The slot only reports a SelectItem event; status changes come from whoever handles it.
 		SingletonMonoBehaviour<SoundEffectManager>.Instance.Play (SoundEffectTypes.Button);
-		SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)GameEventType.SelectItem, this.gameObject);
+		SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)GameEventType.ItemSelected, this.gameObject);
 	}
 
 

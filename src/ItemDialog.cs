@@ -42,17 +42,17 @@ public class ItemDialog : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.TapItemDriverPlus, tapItemDriverPlus);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.TapItemDriverMinus, tapItemDriverMinus);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.OpenLadder, openLadder);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.UpBox, upBox);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.FireMatch, fireMatch);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.OpenedBox, openedBox);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.TapSpring, tapSpring);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.TapAcorn, tapAcorn);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.BackAcorn, backAcorn);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.OpenedAcorn, openedAcorn);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.TapOpendAcorn, tapOpendAcorn);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.TapItemDriverPlus, tapItemDriverPlus);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.TapItemDriverMinus, tapItemDriverMinus);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.LadderOpen, openLadder);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.UpBox, upBox);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.MatchFire, fireMatch);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.OpenBoxAnimation, openedBox);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.TapSpring, tapSpring);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.TapAcorn, tapAcorn);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.NoOpenAcornAnimation, backAcorn);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.OpenAcornAnimation, openedAcorn);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.TapOpenAcorn, tapOpendAcorn);
     }
     
     void OnEnable() {
@@ -124,7 +124,7 @@ public class ItemDialog : MonoBehaviour {
     /// </summary>
     private void tapAcorn(GameObject go) {
         if(itemType == ItemTypes.AcornBack) {
-            SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)EventTypes.TapAcornAgain, go);
+            SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)GameEventType.CheckAcorn, go);
         } else {
             itemType = ItemTypes.AcornBack;
             changeScreen();

@@ -31,7 +31,7 @@ public class ItemUsedArea : BaseButton {
 	protected override void Start() {
 		base.Start();
 
-		EventManager.Instance.AddListener((int)GameEventType.ItemUsed, usedItem);
+		EventManager.Instance.AddListener((int)GameEventType.UsedItemArea, usedItem);
 	}
 
 	protected override void clickButton() {

@@ -11,6 +11,6 @@ public class PanelButton : BaseButton {
     public LogicStatus NextStatus;
 
     protected override void clickButton() {
-        SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)EventTypes.UsedPanelButton, gameObject);
+        SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)GameEventType.BookShelfPanel, gameObject);
     }
 }

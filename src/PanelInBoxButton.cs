@@ -11,6 +11,6 @@ public class PanelInBoxButton : BaseButton {
     public PanelPosition panelPosition;
 
     protected override void clickButton() {
-        SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)EventTypes.UsedPanelInBoxButton, gameObject);
+        SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)GameEventType.BoxPanel, gameObject);
     }
 }

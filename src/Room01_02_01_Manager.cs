@@ -19,7 +19,7 @@ public class Room01_02_01_Manager : MonoBehaviour {
     
     // Use this for initialization
     protected virtual void Start () {
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.UsedItem, usedItem);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.UsedItemArea, usedItem);
     }
 
     void OnEnable() {
@@ -46,7 +46,7 @@ public class Room01_02_01_Manager : MonoBehaviour {
         yield return new WaitForSeconds(0.5f);
 
         SingletonMonoBehaviour<EventManager>.Instance.SendEvent(
-            (int)EventTypes.ChangeScreen, gameObject);
+            (int)GameEventType.ReversalClick, gameObject);
     }
 
     /// <summary>

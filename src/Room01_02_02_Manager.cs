@@ -24,11 +24,11 @@ public class Room01_02_02_Manager : MonoBehaviour {
     // Use this for initialization
     void Start () {
         index = 0;
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.UsedItem, usedItem);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.PushApple1, pushApple1);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.PushApple2, pushApple2);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.PushApple3, pushApple3);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.PushApple4, pushApple4);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.UsedItemArea, usedItem);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.PushApple1, pushApple1);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.PushApple2, pushApple2);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.PushApple3, pushApple3);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.PushApple4, pushApple4);
     }
 
     /// <summary>

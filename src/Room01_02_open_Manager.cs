@@ -16,7 +16,7 @@ public class Room01_02_open_Manager : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)EventTypes.GotItem, getItem);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.GetItemArea, getItem);
     }
     
     void OnEnable() {

@@ -16,7 +16,7 @@ public class Room02_01_02_Manager : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener(EventType.GetItem, getItem);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.GetItemArea, getItem);
     }
 
     /// <summary>

@@ -20,8 +20,8 @@ public class Room02_02_01_Manager : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener(EventType.GetItem, getItem);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener(EventType.UsedItem, usedItem);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.GetItemArea, getItem);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.UsedItemArea, usedItem);
     }
 
     /// <summary>

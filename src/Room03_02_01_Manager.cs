@@ -17,7 +17,7 @@ public class Room03_02_01_Manager : MonoBehaviour {
 
     // Use this for initialization
     protected virtual void Start () {
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener(EventType.UsedItem, usedItem);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.UsedItemArea, usedItem);
     }
 
     /// <summary>
@@ -52,7 +52,7 @@ public class Room03_02_01_Manager : MonoBehaviour {
         
         // The screen switches away after 0.5 s; the door stays drawn as open only through that
         // event.
-        SingletonMonoBehaviour<EventManager>.Instance.SendEvent(EventType.ReturnTunnel, gameObject);
+        SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)GameEventType.ReversalClick, gameObject);
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ public class Room03_02_Manager : MonoBehaviour {
 
     // Use this for initialization
     protected virtual void Start () {
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener(EventType.OpenMiddleDoor, openMiddleDoor);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.OpenMiddleDoor, openMiddleDoor);
     }
 
     /// <summary>
@@ -49,7 +49,7 @@ public class Room03_02_Manager : MonoBehaviour {
         
         yield return new WaitForSeconds(0.5f);
         
-        SingletonMonoBehaviour<EventManager>.Instance.SendEvent(EventType.ReturnTunnel, gameObject);
+        SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)GameEventType.ReversalClick, gameObject);
     }
 
     /// <summary>

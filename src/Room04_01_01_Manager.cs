@@ -20,9 +20,9 @@ public class Room04_01_01_Manager : MonoBehaviour {
     // Use this for initialization
     void Start () {
         this.bookOpen = false;
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener(EventType.GetItem, getItem);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener(EventType.OpenBook, openBook);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener(EventType.CloseBook, closeBook);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.GetItemArea, getItem);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.OpenBook, openBook);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.CloseBook, closeBook);
     }
 
     /// <summary>

@@ -26,8 +26,8 @@ public class Room04_01_02_Manager : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener(EventType.UsedItem, usedItem);
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener(EventType.SetPanelOnBookShelf, setPanelOnBookShelf);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.UsedItemArea, usedItem);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.BookShelfSetPanel, setPanelOnBookShelf);
     }
 
     /// <summary>

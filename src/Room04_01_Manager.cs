@@ -22,7 +22,7 @@ public class Room04_01_Manager : MonoBehaviour {
     // Use this for initialization
     void Start () {
         this.removeBook = false;
-        SingletonMonoBehaviour<EventManager>.Instance.AddListener(EventType.TapBooks, tapBooks);
+        SingletonMonoBehaviour<EventManager>.Instance.AddListener((int)GameEventType.TapBooks, tapBooks);
     }
 
     /// <summary>

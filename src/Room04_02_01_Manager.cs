@@ -30,11 +30,11 @@ public class Room04_02_01_Manager : MonoBehaviour
 				// listen to game events
 
 				//	Item
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.GetItem, new EventDelegate (getItem));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.GetItemArea, new EventDelegate (getItem));
 				//	Used Item
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.UsedItem, new EventDelegate (usedItem));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.UsedItemArea, new EventDelegate (usedItem));
 				//	Panel
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.SettingInBox, new EventDelegate (setPanelInBox));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.BoxSetPanel, new EventDelegate (setPanelInBox));
 		}
 
 		/// <summary>

@@ -23,7 +23,7 @@ public class Room04_02_Manager : MonoBehaviour
 				// listen to game events
 
 				//	アイテム取得
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.GetItem, new EventDelegate (getItem));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.GetItemArea, new EventDelegate (getItem));
 		}
 
 		/// <summary>

@@ -20,7 +20,7 @@ public class Room05_01_Manager : MonoBehaviour
 		{
 				// listen to game events
 				//	Setting
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.SettingInBox, new EventDelegate (openMiddleDoor));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.BoxSetPanel, new EventDelegate (openMiddleDoor));
 		}
 
 		/// <summary>
@@ -46,7 +46,7 @@ public class Room05_01_Manager : MonoBehaviour
 				screenImage.sprite = openImage;
 				yield return new WaitForSeconds (0.5f);
 				// Ends the game after the open picture has shown for half a second.
-				SingletonMonoBehaviour<EventManager>.Instance.SendEvent (EventNames.GameOver, this.gameObject);
+				SingletonMonoBehaviour<EventManager>.Instance.SendEvent ((int)GameEventType.ReversalClick, this.gameObject);
 		}
 
 		/// <summary>

@@ -20,7 +20,7 @@ public class Room05_02_Manager : MonoBehaviour
 				// listen to game events
 
 				//	Item
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.GetItem, new EventDelegate (getItem));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.GetItemArea, new EventDelegate (getItem));
 		}
 
 		/// <summary>

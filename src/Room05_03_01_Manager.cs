@@ -20,7 +20,7 @@ public class Room05_03_01_Manager : MonoBehaviour
 		{
 				// listen to game events
 				//	Correct
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.Correct, new EventDelegate (correctMarronInFire));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.Correct, new EventDelegate (correctMarronInFire));
 		}
 
 		/// <summary>
@@ -47,7 +47,7 @@ public class Room05_03_01_Manager : MonoBehaviour
 				Image screenImage = GetComponent<Image> ();
 				screenImage.sprite = openImage;
 				yield return new WaitForSeconds (0.5f);
-				SingletonMonoBehaviour<EventManager>.Instance.SendEvent (EventNames.GameOver, this.gameObject);
+				SingletonMonoBehaviour<EventManager>.Instance.SendEvent ((int)GameEventType.ReversalClick, this.gameObject);
 		}
 
 		/// <summary>

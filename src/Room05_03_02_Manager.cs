@@ -21,7 +21,7 @@ public class Room05_03_02_Manager : MonoBehaviour
 		{
 				// listen to game events
 				//	Used Item
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.UsedItem, new EventDelegate (usedItem));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.UsedItemArea, new EventDelegate (usedItem));
 		}
 
 		/// <summary>
@@ -52,7 +52,7 @@ public class Room05_03_02_Manager : MonoBehaviour
 						screenImage.sprite = s;
 						yield return new WaitForSeconds (0.5f);
 				}
-				SingletonMonoBehaviour<EventManager>.Instance.SendEvent (EventNames.GameOver, this.gameObject);
+				SingletonMonoBehaviour<EventManager>.Instance.SendEvent ((int)GameEventType.ReversalClick, this.gameObject);
 		}
 		/// <summary>
 		/// Changes the screen.

@@ -22,7 +22,7 @@ public class Room05_03_open_Manager : MonoBehaviour
 				// listen to game events
 
 				//	Item
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.GetItem, new EventDelegate (getItem));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.GetItemArea, new EventDelegate (getItem));
 		}
 
 		/// <summary>

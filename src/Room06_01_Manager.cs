@@ -25,7 +25,7 @@ public class Room06_01_Manager : MonoBehaviour
 				// listen to game events
 
 				//	Used Item
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.UsedItem, new EventDelegate (usedItem));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.UsedItemArea, new EventDelegate (usedItem));
 		}
 
 		/// <summary>

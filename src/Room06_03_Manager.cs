@@ -22,9 +22,9 @@ public class Room06_03_Manager : MonoBehaviour
 				// listen to game events
 
 				//	Item
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.GetItem, new EventDelegate (getItem));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.GetItemArea, new EventDelegate (getItem));
 				//	Used Item
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.UsedItem, new EventDelegate (usedItem));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.UsedItemArea, new EventDelegate (usedItem));
 		}
 
 		/// <summary>

@@ -25,9 +25,9 @@ public class Room08_02_Manager : MonoBehaviour
 				// listen to game events
 
 				//	Item
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.GetItem, new EventDelegate (getItem));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.GetItemArea, new EventDelegate (getItem));
 				//	Used Item
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.UsedItem, new EventDelegate (usedItem));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.UsedItemArea, new EventDelegate (usedItem));
 		}
 
 		/// <summary>
@@ -42,7 +42,7 @@ public class Room08_02_Manager : MonoBehaviour
 		{
 				ItemUsedArea item = go.GetComponent<ItemUsedArea> ();
 				// change image
-				if (this.gameObject.activeInHierarchy && item.Item == ItemTypes.START) {
+				if (this.gameObject.activeInHierarchy && item.Item == ItemTypes.DriverPlus) {
 						StartCoroutine (animeOpenCover ());
 				} 
 		}
@@ -72,7 +72,7 @@ public class Room08_02_Manager : MonoBehaviour
 		void changeScreen ()
 		{
 				// Bolt picture until START is used; then the apple pickup decides the picture.
-				bool isClear = DataManager.Instance.UsedItem (ItemTypes.START);
+				bool isClear = DataManager.Instance.UsedItem (ItemTypes.DriverPlus);
 				Sprite image = boltOnImage;
 				if (isClear) {
 						bool isGetApple = DataManager.Instance.GotItem (ItemTypes.Apple);

@@ -24,7 +24,7 @@ public class Room08_Manager : MonoBehaviour
 		{
 				// The cover hides once START is used; the ladder shows once the open ladder is
 				// used.
-				bool isClear = DataManager.Instance.UsedItem (ItemTypes.START);
+				bool isClear = DataManager.Instance.UsedItem (ItemTypes.DriverPlus);
 				imgCover.SetActive (!isClear);
 				bool isClearLadder = DataManager.Instance.UsedItem (ItemTypes.LadderOpen);
 				imgLadder.SetActive (isClearLadder);

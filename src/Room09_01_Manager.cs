@@ -27,9 +27,9 @@ public class Room09_01_Manager : MonoBehaviour
 				// listen to game events
 
 				//	Item
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.GetItem, new EventDelegate (getItem));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.GetItemArea, new EventDelegate (getItem));
 				//	Leaf
-				SingletonMonoBehaviour<EventManager>.Instance.AddListener (EventNames.TapSquirrelLeaf, new EventDelegate (tapLeaf));
+				SingletonMonoBehaviour<EventManager>.Instance.AddListener ((int)GameEventType.TapSquirrelLeaf, new EventDelegate (tapLeaf));
 		}
 
 		/// <summary>

@@ -3,8 +3,8 @@ using PrineVan.Common;
 using UnityEngine.UI;
 
 /// <summary>
-/// The screen shows itemOnImage, and the item button, only while the item's status is exactly Got;
-/// any other status shows itemOffImage.
+/// The screen shows itemOnImage, and the item button, only while the item is not picked up yet
+/// (None); any other status shows itemOffImage.
 /// </summary>
 public class RoomGetItemManager : MonoBehaviour
 {
@@ -77,9 +77,9 @@ public class RoomGetItemManager : MonoBehaviour
         // アイテムを持っているかチェック
         // MEMO : ItemStatus は enum型
         ItemStatus status = PrineVan.Common.SingletonMonoBehaviour<DataManager>.Instance.GetItemStatus(itemType);
-        // Status Got shows itemOnImage; every other status, including Used, falls back to
-        // itemOffImage.
-        Sprite newSprite = (status == ItemStatus.Got) ? itemOnImage : itemOffImage;
+        // Status None (not picked up yet) shows itemOnImage; every other status, including Used,
+        // falls back to itemOffImage.
+        Sprite newSprite = (status == ItemStatus.None) ? itemOnImage : itemOffImage;
 
         //イメージコンポーネントを取得
         Image screenImage = this.GetComponent<Image>();

@@ -23,16 +23,16 @@ public class StartButton : BaseButton
         LogicStatus flag = DataManager.Instance.GetFlagStatus(LogicFlags.GameStart);
 
         // 状態が0ならゲーム画面を表示する
-        if (flag == LogicStatus.NotClear)
+        if (flag == LogicStatus.None)
         {
             // The flag is saved before the event is sent, so handlers of ShowGame already see
             // GameStart as Clear.
             DataManager.Instance.SaveFlagStatus(LogicFlags.GameStart, LogicStatus.Clear);
-            status = GameEventType.ShowGame;
+            status = GameEventType.Start;
         }
         else
         {
-            status = GameEventType.ShowResetDialog;
+            status = GameEventType.ResetDialogOn;
         }
 
         // 担当箇所にメッセージを渡す

@@ -23,6 +23,6 @@ public class YesButton : BaseButton
         DataManager.Instance.SaveFlagStatus(LogicFlags.GameStart, LogicStatus.Clear);
 
         // 担当箇所にメッセージを渡す
-        EventManager.Instance.SendEvent((int)GameEventType.ShowGame, this.gameObject);
+        EventManager.Instance.SendEvent((int)GameEventType.Start, this.gameObject);
     }
 }

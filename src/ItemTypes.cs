@@ -1,0 +1,37 @@
+/// <summary>
+/// Items by slot picture. The value is the index of the item's sprite and of its saved state, so
+/// every item that is saved stays below 30; the close-up views after WindowHandle are never saved.
+/// </summary>
+public enum ItemTypes {
+	None,
+	Acorn,
+	Apple,
+	Box,
+	BoxKey,
+	Doll,
+	DriverMinus,
+	DriverPlus,
+	Key,
+	Knife,
+	Ladder,
+	LadderOpen,
+	Leaves,
+	Map,
+	Match,
+	MatchOnFire,
+	MiddleKey,
+	OpenAcorn,
+	OpenBox,
+	PanelGrape,
+	PanelMarron,
+	PanelPumpkin,
+	Rake,
+	Scoop,
+	Spring,
+	SquirrelKey,
+	WindowHandle,
+	DriverPlusUp,
+	DriverMinusUp,
+	BoxUp,
+	AcornBack,
+}
