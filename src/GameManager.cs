@@ -48,6 +48,7 @@ public class GameManager : MonoBehaviour {
 		EventManager.Instance.AddListener((int)GameEventType.TapSpring, tapSpring);
 		EventManager.Instance.AddListener((int)GameEventType.CheckAcorn, checkAcorn);
 		EventManager.Instance.AddListener((int)GameEventType.TapOpenAcorn, tapOpendAcorn);
+		EventManager.Instance.AddListener((int)GameEventType.ReversalClick, clickReversal);
 	}
 
 	private void showGame(GameObject go) {
@@ -147,6 +148,15 @@ public class GameManager : MonoBehaviour {
 		}
 
 		moveRoom(nextRoom);
+	}
+
+	/// <summary>
+	/// A finished close-up goes back to the room below it, as the down arrow does.
+	/// </summary>
+	private void clickReversal(GameObject go) {
+		if (currentRoom.DownRoom != null) {
+			moveRoom(currentRoom.DownRoom);
+		}
 	}
 
 	private void clickZoom(GameObject go) {

@@ -60,12 +60,11 @@ public class ItemDialog : MonoBehaviour {
     }
 
     /// <summary>
-    /// Toggles between None and DriverPlusUp. None stands for the plus driver's resting view here,
-    /// so the image is left unchanged in that state.
+    /// Toggles the plus driver between its two views.
     /// </summary>
     private void tapItemDriverPlus(GameObject go) {
-        itemType = (itemType == ItemTypes.None) ?
-            ItemTypes.DriverPlusUp : ItemTypes.None;
+        itemType = (itemType == ItemTypes.DriverPlus) ?
+            ItemTypes.DriverPlusUp : ItemTypes.DriverPlus;
         changeScreen();
     }
 
@@ -163,7 +162,7 @@ public class ItemDialog : MonoBehaviour {
     }
 
     /// <summary>
-    /// The sprite is kept as-is for None, whose image comes from elsewhere. Each button is shown
+    /// The sprite is kept as-is for None, which has no picture. Each button is shown
     /// only for the states listed, so a new item state needs its own line here.
     /// </summary>
     private void changeScreen() {
@@ -172,7 +171,7 @@ public class ItemDialog : MonoBehaviour {
             itemImage.sprite = SingletonMonoBehaviour<ItemManager>.Instance.GetItemImage(itemType);
         }
 
-        driverPlusButton.SetActive((itemType == ItemTypes.None) || (itemType == ItemTypes.DriverPlusUp));
+        driverPlusButton.SetActive((itemType == ItemTypes.DriverPlus) || (itemType == ItemTypes.DriverPlusUp));
         driverMinusButton.SetActive((itemType == ItemTypes.DriverMinus) || (itemType == ItemTypes.DriverMinusUp));
         ladderButton.SetActive(itemType == ItemTypes.Ladder);
         tresureBoxButton.SetActive(itemType == ItemTypes.Box);
