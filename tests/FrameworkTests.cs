@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using PrineVan.Common;
+using PrineVan.UI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Jobs 24 and 25: the event manager and the touch lock that every button shares.
+/// </summary>
+public class FrameworkTests : GameTest {
+	[Fact]
+	public void ListenersAreAddedOnceRemovedAndCalledInOrder() {
+		var calls = new List<string>();
+		EventDelegate first = go => calls.Add("first");
+		EventDelegate second = go => calls.Add("second");
+		EventManager.Instance.AddListener(1, first);
+		EventManager.Instance.AddListener(1, second);
+		EventManager.Instance.AddListener(1, first);
+
+		EventManager.Instance.SendEvent(1, null);
+		Assert.Equal(new[] { "first", "second" }, calls);
+
+		EventManager.Instance.RemoveListener(1, first);
+		EventManager.Instance.RemoveListener(2, first);
+		EventManager.Instance.SendEvent(1, null);
+		EventManager.Instance.SendEvent(2, null);
+		Assert.Equal(new[] { "first", "second", "second" }, calls);
+	}
+
+	[Fact]
+	public void EveryButtonIsOffWhileATapIsHandledAndANewButtonTakesTheCurrentState() {
+		Load();
+		var soundDuringTap = true;
+		EventManager.Instance.AddListener((int)GameEventType.Start, go => soundDuringTap = scene["Sound"].GetComponent<Button>().enabled);
+		Tap("Start");
+		Assert.False(soundDuringTap);
+		Assert.True(scene["Sound"].GetComponent<Button>().enabled);
+
+		Tap("Return");
+		Singleton<ButtonManager>.Instance.IsTouchEnabled = false;
+		Assert.False(scene["Start"].GetComponent<Button>().enabled);
+		scene["Start"].GetComponent<StartButton>().OnClickButton();
+		Assert.False(Shown("ResetDialog"));
+		var late = Button<EventButton>("Late");
+		Assert.False(late.GetComponent<Button>().enabled);
+
+		Singleton<ButtonManager>.Instance.IsTouchEnabled = true;
+		Assert.True(late.GetComponent<Button>().enabled);
+	}
+}
