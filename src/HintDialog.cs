@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using PrineVan.Common;
 
 /// <summary>
-/// Hint screen with two states: a confirm panel shown first, then the hint text once a HintReady or
-/// HintError event arrives.
+/// Hint screen with two states: a confirm panel shown first, then the hint text once an AddReward or
+/// FailReward event arrives.
 /// </summary>
 public class HintDialog : MonoBehaviour {
     [SerializeField]

@@ -59,7 +59,7 @@ public class ItemButton : BaseButton {
 
 	protected override void clickButton()
 	{
-		// The slot only reports a SelectItem event; status changes come from whoever handles it.
+		// The slot only reports an ItemSelected event; status changes come from whoever handles it.
 		SingletonMonoBehaviour<SoundEffectManager>.Instance.Play (SoundEffectTypes.Button);
 		SingletonMonoBehaviour<EventManager>.Instance.SendEvent((int)GameEventType.ItemSelected, this.gameObject);
 	}

@@ -118,7 +118,7 @@ public class ItemDialog : MonoBehaviour {
     }
 
     /// <summary>
-    /// A second tap on the back of the acorn is passed on as TapAcornAgain instead of changing
+    /// A second tap on the back of the acorn is passed on as CheckAcorn instead of changing
     /// state.
     /// </summary>
     private void tapAcorn(GameObject go) {

@@ -45,7 +45,7 @@ public class ItemUsedArea : BaseButton {
 	}
 
 	/// <summary>
-	/// Every area hears every ItemUsed, so the sound plays only for the area whose item matches.
+	/// Every area hears every UsedItemArea, so the sound plays only for the area whose item matches.
 	/// </summary>
 	private void usedItem(GameObject go) {
 		var itemUsedArea = go.GetComponent<ItemUsedArea>();

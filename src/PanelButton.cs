@@ -4,7 +4,7 @@ using PrineVan.UI;
 using PrineVan.Common;
 
 /// <summary>
-/// Button that carries a before and after status for the listener handling UsedPanelButton.
+/// Button that carries a before and after status for the listener handling BookShelfPanel.
 /// </summary>
 public class PanelButton : BaseButton {
     public LogicStatus PrevStatus;

@@ -4,7 +4,7 @@ using PrineVan.UI;
 using PrineVan.Common;
 
 /// <summary>
-/// Button that reports its panelPosition through UsedPanelInBoxButton.
+/// Button that reports its panelPosition through BoxPanel.
 /// </summary>
 public class PanelInBoxButton : BaseButton {
     [SerializeField]

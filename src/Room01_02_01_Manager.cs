@@ -28,7 +28,7 @@ public class Room01_02_01_Manager : MonoBehaviour {
 
     protected virtual void usedItem(GameObject go) {
         ItemUsedArea iua = go.GetComponent<ItemUsedArea>();
-        // UsedItem goes to every listener, so only the active screen reacts, and only to the
+        // UsedItemArea goes to every listener, so only the active screen reacts, and only to the
         // window handle.
         if(gameObject.activeInHierarchy && (iua.Item == ItemTypes.WindowHandle)) {
             StartCoroutine(animeOpenDoor());
@@ -36,7 +36,7 @@ public class Room01_02_01_Manager : MonoBehaviour {
     }
 
     /// <summary>
-    /// The key button is hidden first so it can't fire twice; ChangeScreen is sent after a 0.5 s
+    /// The key button is hidden first so it can't fire twice; ReversalClick is sent after a 0.5 s
     /// pause on the unlocked image.
     /// </summary>
     private IEnumerator animeOpenDoor() {

@@ -25,7 +25,7 @@ public class Room01_02_open_Manager : MonoBehaviour {
 
     private void getItem(GameObject go) {
         ItemArea ia = go.GetComponent<ItemArea>();
-        // GotItem goes to every listener, so only the active screen reacts, and only to the acorn.
+        // GetItemArea goes to every listener, so only the active screen reacts, and only to the acorn.
         if(gameObject.activeInHierarchy && (ia.Item == ItemTypes.Acorn)) {
             changeScreen();
         }

@@ -32,7 +32,7 @@ public class Room05_01_Manager : MonoBehaviour
 		}
 		private void openMiddleDoor (GameObject go)
 		{
-				// Any SettingInBox event starts the door animation; the sender is not checked.
+				// Any BoxSetPanel event starts the door animation; the sender is not checked.
 				if (this.gameObject.activeInHierarchy) {
 						StartCoroutine (animeOpenDoor ());
 				}
@@ -45,7 +45,7 @@ public class Room05_01_Manager : MonoBehaviour
 				Image screenImage = GetComponent<Image> ();
 				screenImage.sprite = openImage;
 				yield return new WaitForSeconds (0.5f);
-				// Ends the game after the open picture has shown for half a second.
+				// Goes back down after the open picture has shown for half a second.
 				SingletonMonoBehaviour<EventManager>.Instance.SendEvent ((int)GameEventType.ReversalClick, this.gameObject);
 		}
 

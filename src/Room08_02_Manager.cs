@@ -71,7 +71,7 @@ public class Room08_02_Manager : MonoBehaviour
 		/// </summary>
 		void changeScreen ()
 		{
-				// Bolt picture until START is used; then the apple pickup decides the picture.
+				// Bolt picture until the plus driver is used; then the apple pickup decides the picture.
 				bool isClear = DataManager.Instance.UsedItem (ItemTypes.DriverPlus);
 				Sprite image = boltOnImage;
 				if (isClear) {

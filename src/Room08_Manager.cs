@@ -22,7 +22,7 @@ public class Room08_Manager : MonoBehaviour
 		/// </summary>
 		void changeScreen ()
 		{
-				// The cover hides once START is used; the ladder shows once the open ladder is
+				// The cover hides once the plus driver is used; the ladder shows once the open ladder is
 				// used.
 				bool isClear = DataManager.Instance.UsedItem (ItemTypes.DriverPlus);
 				imgCover.SetActive (!isClear);

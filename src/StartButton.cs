@@ -25,7 +25,7 @@ public class StartButton : BaseButton
         // 状態が0ならゲーム画面を表示する
         if (flag == LogicStatus.None)
         {
-            // The flag is saved before the event is sent, so handlers of ShowGame already see
+            // The flag is saved before the event is sent, so handlers of Start already see
             // GameStart as Clear.
             DataManager.Instance.SaveFlagStatus(LogicFlags.GameStart, LogicStatus.Clear);
             status = GameEventType.Start;
