@@ -76,10 +76,11 @@ public class SoundButton : BaseButton
     /// </summary>
     protected override void clickButton()
     {
-        // The setting is saved before the sprite and mixer change, so the mixer always follows the
-        // stored value.
+        // The setting is saved to PlayerPrefs before the sprite and mixer change, so the mixer always
+        // follows the stored value and the choice outlives a restart.
         bool isSoundOn = !DataManager.Instance.IsSeOn;
         DataManager.Instance.IsSeOn = isSoundOn;
+        DataManager.Instance.Save();
 
         // サウンド設定
         changeSoundSettings(isSoundOn);

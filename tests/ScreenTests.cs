@@ -84,14 +84,17 @@ public class ScreenTests : GameTest {
 	}
 
 	[Fact]
-	public void TheResetKeepsTheSoundSetting() {
+	public void TheSoundChoiceSurvivesARestartAndTheReset() {
 		Load();
-		Tap("Sound", "Start", "Return", "Start", "Yes");
+		Tap("Sound");
 
-		Host.NewScene();
-		Host.UsePlayerPrefsFile(PrefsFile);
-		Load();
+		Restart();
+		Assert.Equal("sound_off", Picture("Sound"));
+		Assert.Contains("mixer bgmVolume -80 dB", Host.Output);
+		Assert.Contains("mixer seVolume -80 dB", Host.Output);
 
+		Tap("Start", "Return", "Start", "Yes");
+		Restart();
 		Assert.False(Data.IsSeOn);
 		Assert.Equal("sound_off", Picture("Sound"));
 	}
@@ -182,13 +185,15 @@ public class ScreenTests : GameTest {
 		StartGame();
 		Tap("Doll");
 
-		Host.NewScene();
-		Host.UsePlayerPrefsFile(PrefsFile);
-		Load();
+		Restart();
+		Tap("Continue");
 
-		Assert.Equal(ItemTypes.Doll, Data.BelongingItems[2]);
-		Assert.Equal(ItemStatus.Belonging, Data.GetItemStatus(ItemTypes.Doll));
-		Tap("Start");
+		Assert.True(Shown("Game"));
+		Assert.Equal(ItemTypes.Doll, Slot(2).Type);
+		Assert.True(Shown("Room1"));
+		Assert.False(Shown("Doll"));
+		Assert.Equal("room1", Picture("Room1"));
+		Tap("Return", "Start");
 		Assert.True(Shown("ResetDialog"));
 	}
 }
