@@ -1,8 +1,9 @@
 // Stand-in for the rest of the Google Mobile Ads plug-in (GoogleMobileAds.Api), an ad service, not
 // the plug-in: it behaves as AdMob's test units do. A load with an empty unit id fails through
 // OnAdFailedToLoad and any other load succeeds; a loaded interstitial's Show reports its close, a
-// loaded reward video's Show reports the reward, then the close. Each prints one line to
-// Host.Output. AdFailedToLoadEventArgs is the project's own, in src/.
+// loaded reward video's Show reports the reward, then the close (only the close where a test has
+// set ClosedBeforeReward). Each prints one line to Host.Output. AdFailedToLoadEventArgs is the
+// project's own, in src/.
 using System;
 using UnityEngine;
 
@@ -96,6 +97,8 @@ namespace GoogleMobileAds.Api {
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
+		public bool ClosedBeforeReward { get; set; }
+
 		public static RewardBasedVideoAd Instance {
 			get { return instance ?? (instance = new RewardBasedVideoAd()); }
 		}
@@ -111,8 +114,12 @@ namespace GoogleMobileAds.Api {
 		public void Show() {
 			if (loaded) {
 				loaded = false;
-				Host.Print("reward video shown, reward earned");
-				OnAdRewarded?.Invoke(this, new Reward());
+				if (ClosedBeforeReward) {
+					Host.Print("reward video closed before the reward");
+				} else {
+					Host.Print("reward video shown, reward earned");
+					OnAdRewarded?.Invoke(this, new Reward());
+				}
 				OnAdClosed?.Invoke(this, EventArgs.Empty);
 			}
 		}

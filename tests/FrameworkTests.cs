@@ -6,7 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 24 and 25: the event manager and the touch lock that every button shares.
+/// Jobs 24 and 25: the event manager and the touch lock that every button shares; the managers'
+/// singleton.
 /// </summary>
 public class FrameworkTests : GameTest {
 	[Fact]
@@ -47,5 +48,24 @@ public class FrameworkTests : GameTest {
 
 		Singleton<ButtonManager>.Instance.IsTouchEnabled = true;
 		Assert.True(late.GetComponent<Button>().enabled);
+	}
+
+	private class ReadsTheEventManagerInAwake : MonoBehaviour {
+		private void Awake() {
+			EventManager.Instance.AddListener(1, go => { });
+		}
+	}
+
+	[Fact]
+	public void AManagerReadBeforeItsOwnAwakeIsKept() {
+		var root = new GameObject("Scene");
+		root.SetActive(false);
+		new GameObject("Reader") { transform = { parent = root.transform } }.AddComponent<ReadsTheEventManagerInAwake>();
+		var manager = new GameObject("EventManager") { transform = { parent = root.transform } }.AddComponent<EventManager>();
+
+		root.SetActive(true);
+
+		Assert.Same(manager, EventManager.Instance);
+		Assert.True(manager.gameObject.activeInHierarchy);
 	}
 }

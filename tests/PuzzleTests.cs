@@ -264,6 +264,15 @@ public class PuzzleTests : GameTest {
 	}
 
 	[Fact]
+	public void TheFailureTextShowsWhenTheAdvertIsClosedBeforeTheReward() {
+		StartGame();
+		RewardBasedVideoAd.Instance.ClosedBeforeReward = true;
+
+		Assert.Equal("Failed to show help.", hint());
+		Assert.Contains("reward video closed before the reward", Host.Output);
+	}
+
+	[Fact]
 	public void TheHintFollowsThePuzzleOrderAtItsBranches() {
 		StartGame();
 		foreach (var flag in new[] { LogicFlags.CorrectMushroomColor, LogicFlags.OpenBookShelf }) {

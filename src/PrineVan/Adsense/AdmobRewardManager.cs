@@ -93,6 +93,13 @@ namespace PrineVan.Adsense
         /// <param name="args"></param>
         private void OnAdClosed(object sender, System.EventArgs args)
         {
+            // 報酬獲得前に閉じたら報酬なしを通知
+            if (onComplete != null)
+            {
+                onComplete(false);
+                onComplete = null;
+            }
+
             // 動画リワード広告のリクエスト
             requestReward();
         }
@@ -105,9 +112,11 @@ namespace PrineVan.Adsense
         private void OnAdRewarded(object sender, Reward args)
         {
             // AdMob callbacks can come before any Display call, while onComplete is still null.
+            // It is cleared once answered, so the close and a later reload failure answer no more.
             if (onComplete != null)
             {
                 onComplete(true);
+                onComplete = null;
             }
         }
 
@@ -184,7 +193,7 @@ namespace PrineVan.Adsense
                     if (rewardAd != null && rewardAd.IsLoaded())
                     {
                         // A failed Unity Ads show falls back to AdMob; the result then comes
-                        // through OnAdRewarded or OnAdFailedToLoad.
+                        // through OnAdRewarded or OnAdClosed.
                         rewardAd.Show();// 動画リワード広告を表示する。
                     }
                     // ロード未完了なら

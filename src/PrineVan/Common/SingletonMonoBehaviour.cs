@@ -49,8 +49,8 @@ namespace PrineVan.Common
         protected virtual void Awake()
         {
             // A second copy destroys itself, so only the first one survives scene loads. Instance
-            // may already point to the first one if it was read before Awake ran.
-            if (instance != null)
+            // may already point to this one if it was read before Awake ran; it is kept.
+            if (instance != null && instance != this)
             {
                 // 重複生成した場合は破棄
                 Destroy(gameObject);
