@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 24 and 25: the event manager and the touch lock that every button shares; the managers'
+/// The event manager and the touch lock that every button shares; the managers'
 /// singleton.
 /// </summary>
 public class FrameworkTests : GameTest {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 5 to 10 and 19: moving, picking up, inspecting and working items, using them, dial locks
+/// Moving, picking up, inspecting and working items, using them, dial locks
 /// and the last door, played on the start's scene.
 /// </summary>
 public class PlayTests : GameTest {

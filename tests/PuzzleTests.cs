@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 11 to 15: the bookshelf panel, the panels in the box, the apples, the doll on the seesaw
+/// The bookshelf panel, the panels in the box, the apples, the doll on the seesaw
 /// and the hints.
 /// </summary>
 public class PuzzleTests : GameTest {

@@ -1,10 +1,10 @@
 using Xunit;
 
 /// <summary>
-/// Job 23: each room screen redraws from the save when shown and follows its own events, by room
-/// family. The rooms that other jobs play (Room01_02_01, Room01_02_02, Room01_02_open, Room02,
-/// Room02_01, Room02_01_01 to 03, Room02_02, Room04, Room04_01_02, Room04_02, Room04_02_01 and
-/// Room05_03_02) are checked there.
+/// Each room screen redraws from the save when shown and follows its own events, by room
+/// family. The rooms that the other tests play (Room01_02_01, Room01_02_02, Room01_02_open,
+/// Room02, Room02_01, Room02_01_01 to 03, Room02_02, Room04, Room04_01_02, Room04_02,
+/// Room04_02_01 and Room05_03_02) are checked there.
 /// </summary>
 public class RoomTests : GameTest {
 	public RoomTests() {

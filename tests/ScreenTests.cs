@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 4 and 16 to 22: the title, the start, the reset dialog, the way back, sound,
+/// The title, the start, the reset dialog, the way back, sound,
 /// sharing, the maker's apps, adverts on resume, Japanese texts and the save.
 /// </summary>
 public class ScreenTests : GameTest {
