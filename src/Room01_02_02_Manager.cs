@@ -60,11 +60,11 @@ public class Room01_02_02_Manager : MonoBehaviour {
         status = (status == LogicStatus.None) ? LogicStatus.Clear : LogicStatus.None;
         SingletonMonoBehaviour<DataManager>.Instance.SaveFlagStatus(flag, status);
 
-        bool flag1 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple1);
-        bool flag2 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple2);
-        bool flag3 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple3);
-        bool flag4 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple4);
-        if(flag1 && flag2 && flag3 && flag4) {
+        bool pushedApple1 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple1);
+        bool pushedApple2 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple2);
+        bool pushedApple3 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple3);
+        bool pushedApple4 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple4);
+        if(pushedApple1 && pushedApple2 && pushedApple3 && pushedApple4) {
             // The press flags stay set on success; changeScreen hides the apple buttons once
             // CorrectWarm is clear.
             if(index >= 4) {
@@ -125,9 +125,9 @@ public class Room01_02_02_Manager : MonoBehaviour {
         bool usedApple = SingletonMonoBehaviour<DataManager>.Instance.UsedItem(ItemTypes.Apple);
         usedAppleButton.SetActive(!usedApple);
         imgNoApple.SetActive(!usedApple);
-        bool flag5 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.CorrectWarm);
-        imgBox.SetActive(flag5);
-        zoomButton.SetActive(flag5);
+        bool correctWarm = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.CorrectWarm);
+        imgBox.SetActive(correctWarm);
+        zoomButton.SetActive(correctWarm);
 
         // All lit images are shown first, so before the apple is placed or after the solve they
         // all stay on; only while playing do they follow the press flags.
@@ -136,19 +136,15 @@ public class Room01_02_02_Manager : MonoBehaviour {
         }
 
         foreach(GameObject go in appleButtons) {
-            go.SetActive(usedApple && !flag5);
+            go.SetActive(usedApple && !correctWarm);
         }
 
-        if(usedApple && !flag5) {
-            bool flag1 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple1);
+        if(usedApple && !correctWarm) {
             // imgButtons must hold at least four entries in apple order.
-            imgButtons[0].SetActive(flag1);        
-            bool flag2 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple2);
-            imgButtons[1].SetActive(flag2);
-            bool flag3 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple3);        
-            imgButtons[2].SetActive(flag3);
-            bool flag4 = SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple4);
-            imgButtons[3].SetActive(flag4);
+            imgButtons[0].SetActive(SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple1));
+            imgButtons[1].SetActive(SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple2));
+            imgButtons[2].SetActive(SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple3));
+            imgButtons[3].SetActive(SingletonMonoBehaviour<DataManager>.Instance.IsClearFlag(LogicFlags.PushApple4));
         }
     }
 }
