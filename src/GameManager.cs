@@ -126,7 +126,7 @@ public class GameManager : MonoBehaviour {
 	private void clickArrow(GameObject go) {
 		var arrowButton = go.GetComponent<ArrowButton>();
 
-		var nextRoom = (Room)null;
+		Room nextRoom = null;
 		switch (arrowButton.ArrowDirection) {
 			case ArrowButton.Directions.Left:
 				nextRoom = currentRoom.LeftRoom;
@@ -212,11 +212,9 @@ public class GameManager : MonoBehaviour {
 		// Rake always yields Leaves in slot 4, even if the rake is kept. Knife yields Scoop in
 		// slot 1 only when the knife is consumed.
 		if (itemType == ItemTypes.Rake) {
-			var returnIndex = 4;
-			addItem(returnIndex, ItemTypes.Leaves);
+			addItem(4, ItemTypes.Leaves);
 		} else if (itemType == ItemTypes.Knife && itemUsesArea.NoItemAfterUsed) {
-			var returnIndex = 1;
-			addItem(returnIndex, ItemTypes.Scoop);
+			addItem(1, ItemTypes.Scoop);
 		}
 
 		// Every ItemUsedArea hears this, and the one whose item matches plays its sound.
@@ -357,18 +355,15 @@ public class GameManager : MonoBehaviour {
 	private void returnPanel(LogicStatus status) {
 		switch (status) {
 			case LogicStatus.Grape: {
-					var returnIndex = 3;
-					addItem(returnIndex, ItemTypes.PanelGrape);
+					addItem(3, ItemTypes.PanelGrape);
 				}
 				break;
 			case LogicStatus.Pumpkin: {
-					var returnIndex = 4;
-					addItem(returnIndex, ItemTypes.PanelPumpkin);
+					addItem(4, ItemTypes.PanelPumpkin);
 				}
 				break;
 			case LogicStatus.OriginalStatus: {
-					var returnIndex = 5;
-					addItem(returnIndex, ItemTypes.PanelMarron);
+					addItem(5, ItemTypes.PanelMarron);
 				}
 				break;
 		}
@@ -384,20 +379,17 @@ public class GameManager : MonoBehaviour {
 
 		switch (itemType) {
 			case ItemTypes.PanelGrape: {
-					var removeIndex = 3;
-					removeItem(removeIndex, ItemTypes.PanelGrape);
+					removeItem(3, ItemTypes.PanelGrape);
 					outStatus = LogicStatus.Grape;
 					break;
 				}
 			case ItemTypes.PanelPumpkin: {
-					var removeIndex = 4;
-					removeItem(removeIndex, ItemTypes.PanelPumpkin);
+					removeItem(4, ItemTypes.PanelPumpkin);
 					outStatus = LogicStatus.Pumpkin;
 					break;
 				}
 			case ItemTypes.PanelMarron: {
-					var removeIndex = 5;
-					removeItem(removeIndex, ItemTypes.PanelMarron);
+					removeItem(5, ItemTypes.PanelMarron);
 					outStatus = LogicStatus.OriginalStatus;
 					break;
 				}

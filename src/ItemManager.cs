@@ -11,7 +11,7 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager> {
 	private List<Sprite> itemImages;
 
 	public Sprite GetItemImage(ItemTypes type) {
-		var image = (Sprite)null;
+		Sprite image = null;
 
 		if (type != ItemTypes.None) {
 			// The list must have an entry at every item's enum value. None gives a null sprite,

@@ -119,7 +119,7 @@ public class Room09_02_Manager : MonoBehaviour
     protected virtual void getItem(GameObject go)
     {
         // ゲームオブジェクトからコンポーネントを取得
-        ItemArea component = (ItemArea)go.GetComponent<ItemArea>();
+        ItemArea component = go.GetComponent<ItemArea>();
 
         // もし、アクティブ状態でアイテムが地図なら
         if (this.gameObject.activeInHierarchy &&

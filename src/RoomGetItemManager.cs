@@ -59,7 +59,7 @@ public class RoomGetItemManager : MonoBehaviour
     protected virtual void getItem(GameObject go)
     {
         //ゲームオブジェクトからコンポーネントを取得
-        ItemArea component = (ItemArea)go.GetComponent<ItemArea>();
+        ItemArea component = go.GetComponent<ItemArea>();
         // もし、アクティブ状態で対象のアイテムなら
         if (this.gameObject.activeInHierarchy &&
             component.Item == itemType)

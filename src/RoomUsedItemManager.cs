@@ -60,7 +60,7 @@ public class RoomUsedItemManager : MonoBehaviour
     protected virtual void usedItem(GameObject go)
     {
         //ゲームオブジェクトからコンポーネントを取得
-        ItemUsedArea component = (ItemUsedArea)go.GetComponent<ItemUsedArea>();
+        ItemUsedArea component = go.GetComponent<ItemUsedArea>();
         // もし、アクティブ状態で対象のアイテムなら
         if (this.gameObject.activeInHierarchy &&
             component.Item == itemType)

@@ -36,9 +36,7 @@ namespace PrineVan.Common
         /// <param name="eventDelegate">イベントデリゲート</param>
         public void AddListener(int eventType, EventDelegate eventDelegate)
         {
-            // The list created here is replaced by TryGetValue, so a new list is made only for a
-            // type that has no entry yet.
-            List<EventDelegate> delegateEvents = new List<EventDelegate>();
+            List<EventDelegate> delegateEvents;
             if (events.TryGetValue(eventType, out delegateEvents))
             {
                 // 未登録であれば登録
@@ -62,7 +60,7 @@ namespace PrineVan.Common
         /// <param name="eventDelegate">イベントデリゲート</param>
         public void RemoveListener(int eventType, EventDelegate eventDelegate)
         {
-            List<EventDelegate> delegateEvents = new List<EventDelegate>();
+            List<EventDelegate> delegateEvents;
 
             if (events.TryGetValue(eventType, out delegateEvents))
             {
@@ -78,7 +76,7 @@ namespace PrineVan.Common
         /// <param name="go">GameObject</param>
         public void SendEvent(int eventType, GameObject go)
         {
-            List<EventDelegate> delegateEvents = new List<EventDelegate>();
+            List<EventDelegate> delegateEvents;
 
             if (events.TryGetValue(eventType, out delegateEvents))
             {
