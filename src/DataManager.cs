@@ -40,7 +40,7 @@ public class DataManager : PrineVan.Common.SingletonMonoBehaviour<DataManager> {
 		PlayerPrefs.SetInt ("IsSeOn",IsSeOn?1:0);
 		PlayerPrefs.SetInt ("IsBgmOn",IsBgmOn?1:0);
 
-		for(int i=0; i<6; i++){
+		for(int i=0; i<ItemManager.MAX_ITEM_NUM; i++){
 			saveBelongingItem (i);
 		}
 
@@ -66,7 +66,7 @@ public class DataManager : PrineVan.Common.SingletonMonoBehaviour<DataManager> {
 
 		// 所持アイテムの読み込み
 		belongingItems = new List<ItemTypes>();
-		for(int i=0; i<6; i++){
+		for(int i=0; i<ItemManager.MAX_ITEM_NUM; i++){
 			string itemName = PlayerPrefs.GetString ("Item"+i, ItemTypes.None.ToString());	// デフォルトなしに設定
 			// Enum.Parse throws if a stored name no longer matches an ItemTypes member, for
 			// example after renaming one.
@@ -102,7 +102,7 @@ public class DataManager : PrineVan.Common.SingletonMonoBehaviour<DataManager> {
 		// ・IsBGM、IseはOFFに戻さない（設定が元に戻って意味がない）
 
 		// アイテム所持情報
-		for(int i=0; i<6; i++){
+		for(int i=0; i<ItemManager.MAX_ITEM_NUM; i++){
 			// Sound settings are left alone so a reset does not undo the player's audio choice.
 			belongingItems[i] = ItemTypes.None;
 		}
