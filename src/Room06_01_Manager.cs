@@ -73,14 +73,14 @@ public class Room06_01_Manager : MonoBehaviour
 				screenImage.sprite = defaultImage;
 				// Leaves then match: leaves overlay and match button show only between the two
 				// steps, after-fire picture and zoom only after the match.
-				bool isClearCorrect = DataManager.Instance.UsedItem (ItemTypes.Leaves);
-				bool isClearTimer = DataManager.Instance.UsedItem (ItemTypes.MatchOnFire);
+				bool usedLeaves = DataManager.Instance.UsedItem (ItemTypes.Leaves);
+				bool usedMatch = DataManager.Instance.UsedItem (ItemTypes.MatchOnFire);
 
-				leaveImage.SetActive (isClearCorrect && !isClearTimer);
+				leaveImage.SetActive (usedLeaves && !usedMatch);
 				//	item ボタン
-				usedItemButton.SetActive (!isClearCorrect);
-				afterImage.SetActive (isClearTimer);
-				usedMatchButton.SetActive (isClearCorrect && !isClearTimer);
-				zoomButton.SetActive (isClearTimer);
+				usedItemButton.SetActive (!usedLeaves);
+				afterImage.SetActive (usedMatch);
+				usedMatchButton.SetActive (usedLeaves && !usedMatch);
+				zoomButton.SetActive (usedMatch);
 		}
 }
