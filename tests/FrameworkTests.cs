@@ -6,8 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The event manager and the touch lock that every button shares; the managers'
-/// singleton.
+/// The event manager and the touch lock that every button shares; the managers' singleton.
 /// </summary>
 public class FrameworkTests : GameTest {
 	[Fact]

@@ -5,8 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The bookshelf panel, the panels in the box, the apples, the doll on the seesaw
-/// and the hints.
+/// The bookshelf panel, the panels in the box, the apples, the doll on the seesaw and the hints.
 /// </summary>
 public class PuzzleTests : GameTest {
 	private PanelButton panel;
